@@ -146,7 +146,7 @@ public class GameMain : MonoBehaviour
         {
             IMobileSdkAdsUnityPlugin.registerInline("YOUR_PUBLISHER_ID", "YOUR_MEDIA_ID", "YOUR_BANNER_SPOT_ID");
             IMobileSdkAdsUnityPlugin.start("YOUR_BANNER_SPOT_ID");
-            adViewId = IMobileSdkAdsUnityPlugin.show("YOUR_BANNER_SPOT_ID", IMobileSdkAdsUnityPlugin.AdType.Banner, IMobileSdkAdsUnityPlugin.AdAlignPosition.Center, IMobileSdkAdsUnityPlugin.AdValignPosition.Bottom);
+            adViewId = IMobileSdkAdsUnityPlugin.show("YOUR_BANNER_SPOT_ID", IMobileSdkAdsUnityPlugin.AdType.BANNER, IMobileSdkAdsUnityPlugin.AdAlignPosition.CENTER, IMobileSdkAdsUnityPlugin.AdValignPosition.BOTTOM);
         }
         else
         {
