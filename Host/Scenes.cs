@@ -8,6 +8,7 @@ static partial class Scenes
     public static void Register()
     {
         Engine.Register("Title", Title);
+        Engine.Register("Game", Game);
     }
 
     static void Title()
