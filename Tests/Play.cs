@@ -38,3 +38,48 @@ static class Play
     public static Vector3 At(string name) => GameObject.Find(name).transform.position;
     public static string Text(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 }
+
+static class Game
+{
+    /// <summary>From a fresh title, ButtonStart into a game.</summary>
+    public static void Start(int seed = 1)
+    {
+        Play.Fresh("Title", seed);
+        Play.Run("tap ButtonStart", "wait 0.6");
+    }
+
+    public static GameObject Dog => GameObject.FindGameObjectWithTag("Player");
+    public static Rigidbody2D Body => Dog.GetComponent<Rigidbody2D>();
+    public static CreateGround Row => GameObject.Find("Createbox").GetComponent<CreateGround>();
+    public static MainCamera Camera => GameObject.Find("Main Camera").GetComponent<MainCamera>();
+
+    /// <summary>A clone of the scene's prefab, named as the scripts name their spawns.</summary>
+    public static GameObject Spawn(GameObject prefab, float x, float y)
+    {
+        GameObject go = UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
+        go.name = prefab.name;
+        return go;
+    }
+
+    /// <summary>The highest upward speed of the dog over the frames of that time.</summary>
+    public static float TopSpeed(float seconds)
+    {
+        float top = float.MinValue;
+        for (int i = 0; i < seconds * 60; i++) { Commands.Wait(1 / 60f); top = System.Math.Max(top, Body.velocity.y); }
+        return top;
+    }
+
+    /// <summary>Drops the dog below Follow, without a life: the game ends.</summary>
+    public static void Fall()
+    {
+        Dog.transform.position = new Vector3(0, GameObject.Find("Follow").transform.position.y - 6.5f, 0);
+    }
+
+    /// <summary>Waits until the dog falls, then spawns the prefab just under it.</summary>
+    public static GameObject UnderFallingDog(GameObject prefab)
+    {
+        while (Body.velocity.y > -1) Commands.Wait(0.05f);
+        Vector3 dog = Dog.transform.position;
+        return Spawn(prefab, dog.x, dog.y - 0.6f);
+    }
+}
