@@ -9,6 +9,7 @@ static partial class Scenes
     {
         Engine.Register("Title", Title);
         Engine.Register("Game", Game);
+        Engine.Register("Character", Character);
     }
 
     static void Title()
