@@ -10,6 +10,7 @@ static partial class Scenes
         Engine.Register("Title", Title);
         Engine.Register("Game", Game);
         Engine.Register("Character", Character);
+        Engine.Register("Howto", Howto);
     }
 
     static void Title()
