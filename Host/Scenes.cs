@@ -11,6 +11,7 @@ static partial class Scenes
         Engine.Register("Game", Game);
         Engine.Register("Character", Character);
         Engine.Register("Howto", Howto);
+        Engine.Register("Course", Course);
     }
 
     static void Title()
