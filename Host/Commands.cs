@@ -8,10 +8,11 @@ using UnityEngine.UI;
 
 public static class Commands
 {
-    /// <summary>A fresh engine with the scenes registered, on the named scene.</summary>
-    public static void Start(string scene)
+    /// <summary>A fresh engine with the scenes registered, on the named scene; a seed repeats a run.</summary>
+    public static void Start(string scene, int? seed = null)
     {
         Engine.Reset();
+        if (seed != null) UnityEngine.Random.InitState(seed.Value);
         Scenes.Register();
         Load(scene);
     }

@@ -23,9 +23,7 @@ public class GameTests
         float[] rows = GameObject.FindGameObjectsWithTag("Ground").Select(g => g.transform.position.y).Where(y => y > 6).OrderBy(y => y).ToArray();
         Assert.Equal(new[] { 6.25f, 7.5f, 8.75f, 10f }, rows);
 
-        while (Game.Body.velocity.y > -1) Play.Run("wait 0.05");
-        Vector3 dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Row.Block01.GetComponent<Ground>().Spring, dog.x, dog.y - 0.5f);
+        Game.UnderFallingDog(Game.Row.Block01.GetComponent<Ground>().Spring);
         Assert.Equal(12f, Game.TopSpeed(0.5f));
 
         float x = Game.Dog.transform.position.x;
@@ -37,12 +35,10 @@ public class GameTests
     public void CoinsAddOneOrTwentyAndAreKeptForTheNextGame()
     {
         Game.Start();
-        Vector3 dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Row.Coin, dog.x, dog.y);
+        Game.OnDog(Game.Row.Coin);
         Play.Run("wait 0.1");
         Assert.Contains("text=\"1\"", Play.Run("show").Split('\n').Single(l => l.Contains("CoinText")));
-        dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Row.CoinBig, dog.x, dog.y);
+        Game.OnDog(Game.Row.CoinBig);
         Assert.Contains("haveCoin=21", Play.Run("wait 0.1", "show"));
         Assert.Null(GameObject.Find("Coin"));
         Assert.Equal("21", Play.Text("CoinText"));
@@ -70,15 +66,13 @@ public class GameTests
     public void CrowAndOnionKnockTheDogDown()
     {
         Game.Start();
-        Vector3 dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Camera.Crow, dog.x, dog.y);
+        Game.OnDog(Game.Camera.Crow);
         Play.Run("wait 0.1");
         Assert.Contains("Dog", Play.Run("show").Split('\n').Single(l => l.Contains("sprite=kotaro3")));
         Assert.False(Game.Dog.GetComponent<Collider2D>().enabled);
 
         Game.Start();
-        dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Row.Tamanegi, dog.x, dog.y);
+        Game.OnDog(Game.Row.Tamanegi);
         Play.Run("wait 0.1");
         Assert.Equal(new Color(0, 0.9f, 0, 1), Game.Dog.GetComponent<SpriteRenderer>().color);
         Assert.True(Game.Body.velocity.y < 0);
@@ -89,19 +83,16 @@ public class GameTests
     public void BlackHoleAndUfoSwallowTheDogUnlessALifeIsHeldWhichAlsoSavesAFall()
     {
         Game.Start();
-        Vector3 dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Camera.Bhole, dog.x, dog.y);
+        Game.OnDog(Game.Camera.Bhole);
         Play.Run("wait 0.6");
         Assert.Equal(0f, Game.Dog.transform.localScale.x);
         Assert.False(Game.Dog.GetComponent<Collider2D>().enabled);
 
         Game.Start();
-        dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Camera.Life, dog.x, dog.y);
+        Game.OnDog(Game.Camera.Life);
         Play.Run("wait 0.1");
         Assert.True(Player.isLife);
-        dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Row.Ufo, dog.x, dog.y);
+        Game.OnDog(Game.Row.Ufo);
         Play.Run("wait 0.05");
         Assert.True(Game.Body.velocity.y > 10);
         Play.Run("wait 1");
@@ -110,8 +101,7 @@ public class GameTests
         Assert.Equal(1f, Game.Dog.transform.localScale.x);
         Assert.True(Game.Dog.GetComponent<Collider2D>().enabled);
 
-        dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Camera.Life, dog.x, dog.y);
+        Game.OnDog(Game.Camera.Life);
         Play.Run("wait 0.1");
         Game.Dog.transform.position = new Vector3(0, Play.At("Follow").y - 6.1f, 0);
         Play.Run("wait 0.05");
@@ -125,8 +115,7 @@ public class GameTests
     public void RocketsFlyChainAndCountDownThenTheRideEndsWithABounce()
     {
         Game.Start();
-        Vector3 dog = Game.Dog.transform.position;
-        Game.Spawn(Game.Camera.Rocket, dog.x, dog.y);
+        Game.OnDog(Game.Camera.Rocket);
         Play.Run("wait 0.1");
         Assert.True(Player.isRocketGrd && Game.Body.velocity.y > 20);
         GameObject[] grounds = GameObject.FindGameObjectsWithTag("Ground");

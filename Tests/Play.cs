@@ -20,10 +20,9 @@ static class Play
         foreach (Type type in typeof(Title).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour))))
             foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-        if (seed != null) UnityEngine.Random.InitState(seed.Value);
         output = new StringWriter();
         Console.SetOut(output);
-        Commands.Start(scene);
+        Commands.Start(scene, seed);
     }
 
     /// <summary>Runs typed commands and returns what they printed.</summary>
@@ -60,6 +59,10 @@ static class Game
         go.name = prefab.name;
         return go;
     }
+
+    /// <summary>A clone of the prefab right on the dog.</summary>
+    public static GameObject OnDog(GameObject prefab) =>
+        Spawn(prefab, Dog.transform.position.x, Dog.transform.position.y);
 
     /// <summary>The highest upward speed of the dog over the frames of that time.</summary>
     public static float TopSpeed(float seconds)

@@ -19,12 +19,10 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Gone(o);
 
-        public static Object Instantiate(Object original) => Engine.Clone(GameObjectOf(original), null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Engine.Clone(GameObjectOf(original), position);
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+        /// <summary>A copy in the scene, with its components and children, named name(Clone).</summary>
+        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Clone(GameObjectOf(original), null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            (T)Instantiate((Object)original, position, rotation);
+            (T)(Object)Engine.Clone(GameObjectOf(original), position);
 
         static GameObject GameObjectOf(Object o) => o as GameObject ?? ((Component)o).gameObject;
 
@@ -47,7 +45,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool inScene;
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>A new object in the current scene.</summary>
         public GameObject(string name)

@@ -84,8 +84,8 @@ public class iTween
         if (pingPong) k = Mathf.PingPong(elapsed / time, 1);
         else k = Math.Min(1, time > 0 ? elapsed / time : 1);
         Vector3 v = Value;
-        if (to[0] != null) v.x = from[0] + (to[0].Value - from[0]) * k;
-        if (to[1] != null) v.y = from[1] + (to[1].Value - from[1]) * k;
+        if (to[0] != null) v.x = k >= 1 ? to[0].Value : from[0] + (to[0].Value - from[0]) * k;
+        if (to[1] != null) v.y = k >= 1 ? to[1].Value : from[1] + (to[1].Value - from[1]) * k;
         Value = v;
         if (!pingPong && k >= 1) running.Remove(this);
     }
