@@ -10,7 +10,7 @@ public class CharacterTests
     public void TheShopPagesChoosesBuysOrRefusesAndDressesTheDog()
     {
         Play.Fresh("Title");
-        PlayerPrefs.SetInt("haveCoin", 150);
+        PlayerPrefs.SetInt("haveCoin", 15);
         string shown = Play.Run("tap ButtonChara", "wait 0.7", "show");
         Assert.Contains("kotaro (-1.50, 1.40) sprite=kotaro1", shown);
         Assert.Contains("sakura (1.50, -0.40)", shown);
@@ -28,18 +28,18 @@ public class CharacterTests
         Assert.Contains("color=(1, 1, 1, 0.5)", Line(shown, "ButtonR"));
         Play.Run("tap ButtonL", "wait 0.3", "tap ButtonL", "wait 0.3");
 
-        Assert.Contains("text=\"100コイン\"", Line(Play.Run("tap hana", "show"), "Button"));
+        Assert.Contains("text=\"10コイン\"", Line(Play.Run("tap hana", "show"), "Button"));
         Assert.Contains("ShopBox (0.00, 0.00)", Play.Run("tap ButtonOK", "wait 0.4", "show"));
         shown = Play.Run("tap YesBtn", "show");
-        Assert.Contains("text=\"50\"", Line(shown, "CoinText"));
-        Assert.Contains("prefs: Chara=hana hana=1 haveCoin=50", shown);
+        Assert.Contains("text=\"5\"", Line(shown, "CoinText"));
+        Assert.Contains("prefs: Chara=hana hana=1 haveCoin=5", shown);
         Assert.Contains("hana (0.00, 1.40) sprite=hana1\n", shown.Replace("\r", ""));
         Assert.Contains("ShopBox (0.00, 8.00)", Play.Run("tap NoBtn", "wait 0.4", "show"));
 
         Play.Run("tap pochi", "tap ButtonOK", "wait 0.4");
         shown = Play.Run("tap YesBtn", "show");
         Assert.Contains("text=\"コインがたりません。\"", Line(shown, "ShopText"));
-        Assert.Contains("prefs: Chara=hana hana=1 haveCoin=50 highScore=0 kotaro=1\n", shown.Replace("\r", ""));
+        Assert.Contains("prefs: Chara=hana hana=1 haveCoin=5 highScore=0 kotaro=1\n", shown.Replace("\r", ""));
         Play.Run("tap NoBtn", "wait 0.4");
 
         Assert.Contains("Chara=kotaro", Play.Run("tap kotaro", "show"));
