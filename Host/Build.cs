@@ -14,8 +14,6 @@ static class Build
         return go;
     }
 
-    public static T Add<T>(this GameObject go) where T : Component, new() => go.AddComponent<T>();
-
     /// <summary>A box collider w x h; with a Rigidbody2D when gravity is given.</summary>
     public static GameObject Box(this GameObject go, float w, float h, bool trigger = false, float? gravity = null)
     {

@@ -8,16 +8,16 @@ static partial class Scenes
     static void Character()
     {
         GameObject character = Prefab("Character").Box(1.2f, 1.2f).Art();
-        character.Add<AudioSource>();
-        CharaPara slot = character.Add<CharaPara>();
+        character.AddComponent<AudioSource>();
+        CharaPara slot = character.AddComponent<CharaPara>();
         slot.Key = Prefab("Key").Art();
         slot.Waku = Prefab("Waku").Art();
 
         GameObject cam = Camera();
-        CharaSelect shop = cam.Add<CharaSelect>();
+        CharaSelect shop = cam.AddComponent<CharaSelect>();
         shop._charadata = Data("CharaData.txt");
         shop.Character = character;
-        cam.Add<CoinManage>();
+        cam.AddComponent<CoinManage>();
 
         Obj("CharaBox", 0, 0);
         Transform box = Obj("ShopBox", 0, 8, null, z: -2).Art().transform;

@@ -8,13 +8,13 @@ static partial class Scenes
     static void Course()
     {
         GameObject spawner = Obj("Create", 0, 0);
-        Create create = spawner.Add<Create>();
+        Create create = spawner.AddComponent<Create>();
         Camera(0, spawner.transform);
         create.block = Prefab("block", "block").Box(1, 2, true).Art();
-        create.block.Add<Block>();
+        create.block.AddComponent<Block>();
         create.blockTop = Prefab("blockTop", "block").Box(1, 2, true).Art();
-        create.blockTop.Add<Block>();
+        create.blockTop.AddComponent<Block>();
         create.spring = Prefab("spring", "spring").Box(0.6f, 0.3f, true).Art();
-        Obj("Dog", 0, 1.5f).Box(0.8f, 0.8f, gravity: 1).Art().Add<Dog>();
+        Obj("Dog", 0, 1.5f).Box(0.8f, 0.8f, gravity: 1).Art().AddComponent<Dog>();
     }
 }

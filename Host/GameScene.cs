@@ -9,7 +9,7 @@ static partial class Scenes
     static GameObject Platform<T>(string name, bool body) where T : Component, new()
     {
         GameObject p = Prefab(name, "Ground").Box(1.4f, 0.3f, gravity: body ? 0 : (float?)null).Art();
-        p.Add<T>();
+        p.AddComponent<T>();
         return p;
     }
 
@@ -17,7 +17,7 @@ static partial class Scenes
         where T : Component, new()
     {
         GameObject item = Prefab(name, tag).Box(w, h, trigger, gravity).Art();
-        item.Add<T>();
+        item.AddComponent<T>();
         return item;
     }
 
@@ -35,7 +35,7 @@ static partial class Scenes
         GameObject coin = Item<Coin>("Coin", 0.4f, 0.4f, true, tag: "Coin");
         GameObject coinBig = Item<Coin>("CoinBig", 0.6f, 0.6f, true, tag: "BigCoin");
         GameObject coinMany = Prefab("CoinMany");
-        for (int i = -2; i <= 2; i++) Engine.MakePrefab(Obj("Coin", i, 0, coinMany.transform, "Coin").Box(0.4f, 0.4f, true).Art()).Add<Coin>();
+        for (int i = -2; i <= 2; i++) Engine.MakePrefab(Obj("Coin", i, 0, coinMany.transform, "Coin").Box(0.4f, 0.4f, true).Art()).AddComponent<Coin>();
         GameObject hanabi = Prefab("Hanabi", "Hanabi").Art();
         GameObject rocket = Item<Rocket>("Rocket", 0.5f, 0.9f, true, gravity: 0);
         GameObject rocketNew = Item<RocketNew>("RocketNew", 0.5f, 0.9f, true);
@@ -43,7 +43,7 @@ static partial class Scenes
         rocketNew.GetComponent<RocketNew>().NewRocket = rocket;
         GameObject life = Item<Life>("Life", 0.5f, 0.5f, true);
         GameObject crow = Item<Crow>("Crow", 0.8f, 0.5f, false, gravity: 0);
-        crow.Add<AudioSource>();
+        crow.AddComponent<AudioSource>();
         GameObject bhole = Item<Bhole>("Bhole", 0.8f, 0.8f, true);
         GameObject ufo = Item<Ufo>("Ufo", 0.8f, 0.5f, true);
         GameObject tamanegi = Item<Tamanegi>("Tamanegi", 0.6f, 0.8f, false);
@@ -51,10 +51,10 @@ static partial class Scenes
 
         // The camera and what rides with it
         GameObject cam = Camera();
-        cam.Add<Rigidbody2D>().gravityScale = 0;
-        GameMain gameMain = cam.Add<GameMain>();
+        cam.AddComponent<Rigidbody2D>().gravityScale = 0;
+        GameMain gameMain = cam.AddComponent<GameMain>();
         gameMain.Pauseimg = Prefab("Pauseimg").Art();
-        MainCamera mainCamera = cam.Add<MainCamera>();
+        MainCamera mainCamera = cam.AddComponent<MainCamera>();
         mainCamera.Rocket = rocket;
         mainCamera.Life = life;
         mainCamera.Particle = Prefab("Particle").Art();
@@ -63,8 +63,8 @@ static partial class Scenes
         mainCamera.normalColor = new Color(0.6f, 0.85f, 1, 1);
         mainCamera.color1 = new Color(0.1f, 0.1f, 0.4f, 1);
         mainCamera.color2 = new Color(0.5f, 0.1f, 0.5f, 1);
-        cam.Add<CoinManage>();
-        cam.Add<Sns>();
+        cam.AddComponent<CoinManage>();
+        cam.AddComponent<Sns>();
         Obj("Pause", 2.5f, 4.5f, cam.transform, z: -9).Box(0.8f, 0.8f).Art();
         Label("ScoreText", "", 0, 4.5f, Obj("TextScore", 0, 4.5f, cam.transform, z: -9).transform);
         Label("CoinText", "", -2.2f, 4.5f, cam.transform);
@@ -74,7 +74,7 @@ static partial class Scenes
         GameObject follow = Obj("Follow", 0, 0);
         for (int row = 1; row <= 4; row++)
         {
-            CreateGround rowScript = Obj("Createbox", 0, 5 + 1.25f * row, follow.transform, "Createbox").Add<CreateGround>();
+            CreateGround rowScript = Obj("Createbox", 0, 5 + 1.25f * row, follow.transform, "Createbox").AddComponent<CreateGround>();
             rowScript.Block01 = ground;
             rowScript.Block02 = groundMove;
             rowScript.Block03 = groundOnce;
@@ -97,8 +97,8 @@ static partial class Scenes
         // The dog; light, so that holding steers it across the screen within a bounce or two
         GameObject dog = Obj("Dog", 0, -2.5f, null, "Player").Box(0.8f, 0.8f, gravity: 1).Art();
         dog.GetComponent<Rigidbody2D>().mass = 0.15f;
-        dog.Add<AudioSource>();
-        Player player = dog.Add<Player>();
+        dog.AddComponent<AudioSource>();
+        Player player = dog.AddComponent<Player>();
         player.Fire = Prefab("Fire").Art();
         player.Particle = mainCamera.Particle;
         player.ParticleRocket = Prefab("ParticleRocket").Art();

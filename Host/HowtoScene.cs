@@ -8,7 +8,7 @@ static partial class Scenes
     static void Howto()
     {
         GameObject cam = Camera();
-        cam.Add<HowTo>()._howtodata = Data("HowTo.txt");
+        cam.AddComponent<HowTo>()._howtodata = Data("HowTo.txt");
         Label("HowToText", "", 0, 3.2f).Box(5.6f, 2.4f);
         Obj("ButtonTitle", 2.2f, -4.5f, z: -1).Box(1.4f, 0.7f).Art();
         Obj("Follow", 0, 0);
@@ -18,15 +18,15 @@ static partial class Scenes
 
         GameObject dog = Obj("Dog", 0, -3, null, "Player").Box(0.8f, 0.8f, gravity: 1).Art();
         dog.GetComponent<Rigidbody2D>().mass = 0.15f;
-        dog.Add<AudioSource>();
+        dog.AddComponent<AudioSource>();
         GameObject bone = Prefab("Bone").Box(0.4f, 0.4f, true, 0).Art();
-        bone.Add<Bone>();
-        dog.Add<Player>().Bone = bone;
+        bone.AddComponent<Bone>();
+        dog.AddComponent<Player>().Bone = bone;
 
         GameObject crow = Obj("Crow", -2, 2.4f).Box(0.8f, 0.5f, gravity: 0).Art(hidden: true);
         crow.GetComponent<BoxCollider2D>().enabled = false;
-        crow.Add<AudioSource>();
-        crow.Add<Crow>();
+        crow.AddComponent<AudioSource>();
+        crow.AddComponent<Crow>();
 
         string[] demos = { "Rocket", "Life", "Bhole", "Tamanegi", "Ufo", "Coin" };
         for (int i = 0; i < demos.Length; i++) Obj(demos[i], -1.5f + 1.5f * (i % 3), i < 3 ? 0.5f : -0.8f).Art(hidden: true);

@@ -18,8 +18,8 @@ static partial class Scenes
     {
         Camera();
         GameObject dog = Obj("Dog", 0, -2, null, "Player").Box(0.8f, 0.8f, gravity: 1).Art();
-        dog.Add<AudioSource>();
-        dog.Add<global::Title>();
+        dog.AddComponent<AudioSource>();
+        dog.AddComponent<global::Title>();
         Obj("Floor", 0, -3.5f, null, "Ground").Box(6, 0.5f).Art();
         Label("HiScoreText", "", 0, 3.5f);
         Obj("ButtonStart", 0, 1.5f, z: -1).Box(2.4f, 0.8f).Art();

@@ -33,7 +33,6 @@ static class Play
         return output.ToString();
     }
 
-    public static GameObject Find(string name) => GameObject.Find(name);
     public static Vector3 At(string name) => GameObject.Find(name).transform.position;
     public static string Text(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 }

@@ -43,7 +43,6 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene;
         public Transform transform { get; }
 
         /// <summary>A new object in the current scene.</summary>
@@ -51,7 +50,6 @@ namespace UnityEngine
         {
             this.name = name;
             transform = AddComponent<Transform>();
-            inScene = true;
             Engine.scene.Add(this);
         }
 

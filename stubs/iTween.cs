@@ -13,7 +13,7 @@ public class iTween
     readonly bool scale;
     readonly float?[] to = new float?[2];
     readonly float[] from = new float[2];
-    readonly float time, pingPongStart;
+    readonly float time;
     readonly bool pingPong;
     float delay, elapsed;
     bool begun;
