@@ -234,6 +234,13 @@ public class GameTests
     }
 
     [Fact]
+    public void ASpringThatAStartingPlatformPutsOnTheDogBouncesItAtOnce()
+    {
+        Play.Fresh("Game", seed: 9);
+        Assert.Equal(12f, Game.TopSpeed(0.1f));
+    }
+
+    [Fact]
     public void GroundOnceFallsAfterALandingAndGroundTeleportMoves()
     {
         Game.Start(seed: 3);
