@@ -49,6 +49,16 @@ public class CharacterTests
     }
 
     [Fact]
+    public void AfterTheDataIsClearedTheShopFramesOnlyTheDefaultDog()
+    {
+        Play.Fresh("Title");
+        string shown = Play.Run("tap ClearData", "tap ButtonChara", "wait 0.7", "show");
+        Assert.Single(Engine.SceneObjects.Where(g => g.name == "Waku"));
+        Assert.Contains("Waku (-1.50, 2.15)", shown);
+        Assert.Contains("text=\"コタロー\"", Line(shown, "Name"));
+    }
+
+    [Fact]
     public void SlotsGoSixAPageAndSkippedRowsStillTakeTheirPlace()
     {
         Play.Fresh("Title");

@@ -59,9 +59,9 @@ public class CharaPara : MonoBehaviour
         charanumber = i;
        
 
-        // With no saved choice the default is this slot's own id, so every slot would match and
-        // each would add a frame.
-        string playerchara= PlayerPrefs.GetString("Chara", charaid);
+        // With no saved choice (the data was cleared) the default is kotaro, as on the title
+        // screen, so only one slot adds a frame.
+        string playerchara= PlayerPrefs.GetString("Chara", "kotaro");
 
         if (charaid == playerchara)
         {
