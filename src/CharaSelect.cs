@@ -32,10 +32,10 @@ public class CharaSelect : MonoBehaviour
         CharaBox = GameObject.Find("CharaBox");
 
         // Row 0 is skipped as a header; rows starting with # or a tab, and empty rows, are ignored
-        // but still advance i, which shifts slot positions.
+        // but still advance i (and the page after a sixth row), which shifts slot positions.
         for (int i = 1; i < readData.Length; i++)
         {
-            if (readData[i].StartsWith("#") || readData[i].StartsWith("\t") || readData[i] == string.Empty) continue;
+            if (readData[i].StartsWith("#") || readData[i].StartsWith("\t") || readData[i] == string.Empty) { if (i % 6 == 0) a += 1; continue; }
 
             // Expects at least four tab-separated columns: id, name, sort, price; the price must
             // parse as an integer or Start throws.
