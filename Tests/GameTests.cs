@@ -114,7 +114,7 @@ public class GameTests
     [Fact]
     public void RocketsFlyChainAndCountDownThenTheRideEndsWithABounce()
     {
-        Game.Start();
+        Game.Start(seed: 3);
         Game.OnDog(Game.Camera.Rocket);
         Play.Run("wait 0.1");
         Assert.True(Player.isRocketGrd && Game.Body.velocity.y > 20);

@@ -68,7 +68,7 @@ public class CreateGround : MonoBehaviour
             Instantiate(Coin, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y + 7, transform.position.z), Quaternion.identity);
 
             //big Coin
-            if (rand2 < 1)
+            if (rand2 <= 1)
             {
                 Instantiate(CoinBig, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y + 7, transform.position.z), Quaternion.identity);
             }
