@@ -232,9 +232,8 @@ public class Player : MonoBehaviour {
 			direction= fvec.normalized; 
 			GetComponent<Rigidbody2D> ().velocity = direction * 25.0f;
 
-			// Looks up by name, which relies on Rocket and its replacements keeping the exact name
-			// "Rocket".
-			GameObject rct = GameObject.Find ("Rocket");
+			// The rocket just touched, not an earlier spent one that is still falling.
+			GameObject rct = col.gameObject;
 			GameObject flm = Instantiate (Fire, new Vector3 (rct.transform.position.x, rct.transform.position.y - 0.6f, 0), Quaternion.identity)as GameObject;
 			flm.transform.parent = rct.transform;
 
