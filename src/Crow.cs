@@ -82,7 +82,7 @@ public class Crow : MonoBehaviour {
         // Bone removes itself on the same contact, so both objects vanish together.
         if (col.gameObject.name == "Bone")
         {
-            GetComponent<AudioSource>().PlayOneShot(audioBhole);
+            AudioSource.PlayClipAtPoint(audioBhole, transform.position);
 
             Destroy(gameObject);
         }

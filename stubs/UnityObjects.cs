@@ -153,8 +153,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        /// <summary>There is no sound device: plays nothing.</summary>
+        // There is no sound device: these play nothing.
         public void PlayOneShot(AudioClip clip) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
     public class TextAsset : Object
