@@ -44,7 +44,7 @@ public class CharaPara : MonoBehaviour
             // removes all children to unlock it.
             GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0.6f);
 
-            GameObject K = (GameObject)Instantiate(Key, new Vector3(transform.position.x, transform.position.y + 0.4f, 0), Quaternion.identity);
+            GameObject K = Instantiate(Key, new Vector3(transform.position.x, transform.position.y + 0.4f, 0), Quaternion.identity);
             K.name = Key.name;
             K.transform.parent = transform;
         }
@@ -73,7 +73,7 @@ public class CharaPara : MonoBehaviour
 
     void Nowchara()
     {
-        GameObject WK = (GameObject)Instantiate(Waku, new Vector3(transform.position.x, transform.position.y + 0.75f, 0), Quaternion.identity);
+        GameObject WK = Instantiate(Waku, new Vector3(transform.position.x, transform.position.y + 0.75f, 0), Quaternion.identity);
         WK.name = Waku.name;
         WK.transform.parent = CharaBox.transform;
 
@@ -107,7 +107,7 @@ public class CharaPara : MonoBehaviour
         GameObject WK = GameObject.Find("Waku");
         Destroy(WK);
 
-        GameObject M = (GameObject)Instantiate(Waku, new Vector3(transform.position.x, transform.position.y + 0.75f, 0), Quaternion.identity);
+        GameObject M = Instantiate(Waku, new Vector3(transform.position.x, transform.position.y + 0.75f, 0), Quaternion.identity);
         M.name = Waku.name;
         M.transform.parent = CharaBox.transform;
 

@@ -45,7 +45,7 @@ public class CharaSelect : MonoBehaviour
             charaSort = strs[2].Trim();
             charaPoint = int.Parse(strs[3]);
 
-            GameObject chara = (GameObject)Instantiate(Character);
+            GameObject chara = Instantiate(Character);
             CharaPara script = chara.GetComponent<CharaPara>();
             script.para(charaID, charaName, charaSort, charaPoint,i);
 

@@ -27,7 +27,7 @@ public class Create : MonoBehaviour {
         float randY = Random.Range(-1.5f, -4.5f);
         float blockUpy = Random.Range(7.5f, 10f);
         //取得した場所にブロックを作成する
-		GameObject B =(GameObject)Instantiate(block,new Vector3(transform.position.x+2,randY,transform.position.z),Quaternion.identity);
+		GameObject B = Instantiate(block,new Vector3(transform.position.x+2,randY,transform.position.z),Quaternion.identity);
 		// The top block sits 7.5 to 10 units above the lower block, leaving a random gap between
 		// them.
 		Instantiate(blockTop,new Vector3(transform.position.x+2,B.transform.position.y + blockUpy,transform.position.z),Quaternion.identity);

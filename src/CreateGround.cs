@@ -56,7 +56,7 @@ public class CreateGround : MonoBehaviour
             {
                 Instantiate(CoinBig, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y + 7, transform.position.z), Quaternion.identity);
 
-                GameObject H = (GameObject)Instantiate(Hanabi, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y +7, transform.position.z), Quaternion.identity);
+                GameObject H = Instantiate(Hanabi, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y +7, transform.position.z), Quaternion.identity);
                 H.name = Hanabi.name;
                 Destroy(H, 5f);
             }
@@ -87,7 +87,7 @@ public class CreateGround : MonoBehaviour
             {
                 // Integer range -2 to 1, so the UFO x is one of four whole values.
                 int RandName = Random.Range(-2, 2);
-                GameObject U = (GameObject)Instantiate(Ufo, new Vector3(RandName, transform.position.y , transform.position.z), Quaternion.identity);
+                GameObject U = Instantiate(Ufo, new Vector3(RandName, transform.position.y , transform.position.z), Quaternion.identity);
                 U.name = Ufo.name;
             }
         }
@@ -99,7 +99,7 @@ public class CreateGround : MonoBehaviour
             // can spawn together.
             if (rand2 < 10)
             {
-                GameObject T = (GameObject)Instantiate(Tamanegi, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject T = Instantiate(Tamanegi, new Vector3(Random.Range(-2.1f, 2.1f), transform.position.y, transform.position.z), Quaternion.identity);
                 T.name = Tamanegi.name;
             }
         }

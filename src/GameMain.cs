@@ -71,7 +71,7 @@ public class GameMain : MonoBehaviour
                     FadeManager.Instance.LoadLevel("Game", 0.5f);
                     // The banner is only hidden when leaving the scene; adViewId is kept so a
                     // later game over can show it again.
-                    IMobileSdkAdsUnityPlugin.setVisibility((int)adViewId, false);
+                    IMobileSdkAdsUnityPlugin.setVisibility(adViewId, false);
                 }
                 if ("ButtonTitle".Equals(ob.name))
                 {
@@ -82,7 +82,7 @@ public class GameMain : MonoBehaviour
                     iTween.ScaleTo(ButtonTitle, iTween.Hash("x", 0.5f, "y", 0.5f, "delay", 0));
 
                     FadeManager.Instance.LoadLevel("Title", 0.5f);
-                    IMobileSdkAdsUnityPlugin.setVisibility((int)adViewId, false);
+                    IMobileSdkAdsUnityPlugin.setVisibility(adViewId, false);
                 }
                 if ("Pause".Equals(ob.name))
                 {
@@ -150,7 +150,7 @@ public class GameMain : MonoBehaviour
         }
         else
         {
-            IMobileSdkAdsUnityPlugin.setVisibility((int)adViewId, true);
+            IMobileSdkAdsUnityPlugin.setVisibility(adViewId, true);
         }
 
         // n is reset to 0 each time, so every call that reaches 1 shows the full-screen ad.

@@ -167,7 +167,7 @@ public class MainCamera : MonoBehaviour
                 Vector2 v = new Vector2(0, 1.0f).normalized;
                 Kotaro.GetComponent<Rigidbody2D>().velocity = v * 12.0f;
 
-                GameObject RestartParticle = (GameObject)Instantiate(Particle, new Vector3(Kotaro.transform.position.x, Kotaro.transform.position.y + 2.0f, 0), Quaternion.identity);
+                GameObject RestartParticle = Instantiate(Particle, new Vector3(Kotaro.transform.position.x, Kotaro.transform.position.y + 2.0f, 0), Quaternion.identity);
                 Destroy(RestartParticle, 5.0f);
 
                 Player.isCrow = false;

@@ -110,7 +110,7 @@ public class Player : MonoBehaviour {
 
 						GetComponent<AudioSource> ().PlayOneShot (audioHone);
 
-						GameObject bone = (GameObject)Instantiate (Bone, new Vector3 (transform.position.x, transform.position.y + 1.5f, 0), Quaternion.identity);
+						GameObject bone = Instantiate (Bone, new Vector3 (transform.position.x, transform.position.y + 1.5f, 0), Quaternion.identity);
 						// Renamed so Tamanegi and Ufo can match it by the name "Bone" instead of
 						// "Bone(Clone)".
 						bone.name = Bone.name;
@@ -202,7 +202,7 @@ public class Player : MonoBehaviour {
 				direction= fvec.normalized; 
 				GetComponent<Rigidbody2D> ().velocity = direction * 11.0f;
 
-				GameObject effect = Instantiate (Particle, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity)as GameObject;
+				GameObject effect = Instantiate (Particle, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity);
 				Destroy (effect, 5.0f);
 
 				Invoke ("Lifefalse", 0.5f);
@@ -234,10 +234,10 @@ public class Player : MonoBehaviour {
 
 			// The rocket just touched, not an earlier spent one that is still falling.
 			GameObject rct = col.gameObject;
-			GameObject flm = Instantiate (Fire, new Vector3 (rct.transform.position.x, rct.transform.position.y - 0.6f, 0), Quaternion.identity)as GameObject;
+			GameObject flm = Instantiate (Fire, new Vector3 (rct.transform.position.x, rct.transform.position.y - 0.6f, 0), Quaternion.identity);
 			flm.transform.parent = rct.transform;
 
-			GameObject effect2 = Instantiate (ParticleRocket, new Vector3 (rct.transform.position.x, rct.transform.position.y - 0.3f, transform.position.z), Quaternion.identity)as GameObject;
+			GameObject effect2 = Instantiate (ParticleRocket, new Vector3 (rct.transform.position.x, rct.transform.position.y - 0.3f, transform.position.z), Quaternion.identity);
 			effect2.transform.Rotate (new Vector3 (90f, 0f, 0f));
 			effect2.transform.parent = rct.transform;
 			Destroy (effect2, 3.0f);
@@ -280,7 +280,7 @@ public class Player : MonoBehaviour {
 				direction= fvec.normalized; 
 				GetComponent<Rigidbody2D> ().velocity = direction * 11.0f;
 
-				GameObject effect = Instantiate (Particle, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity)as GameObject;
+				GameObject effect = Instantiate (Particle, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity);
 				Destroy (effect, 5.0f);
 
 				Invoke ("Lifefalse", 0.5f);
@@ -311,12 +311,12 @@ public class Player : MonoBehaviour {
 		else if (RocketPoint == 5) {
 			RktCnt = GameObject.Find ("Text0").GetComponent<Text> ();
 		}
-		RktCnt.GetComponent<Text> ().color = new Color (0.88f, 0.215f, 0.215f, 1);
+		RktCnt.color = new Color (0.88f, 0.215f, 0.215f, 1);
 		Invoke ("RocketCountzero", 1f);
 	}
 	private void RocketCountzero() {
 		// Alpha 0 hides the label rather than disabling it.
-		RktCnt.GetComponent<Text> ().color = new Color (1, 1, 1, 0);
+		RktCnt.color = new Color (1, 1, 1, 0);
 	}
 	private void Lifefalse() {
 		iTween.ScaleTo (gameObject, iTween.Hash ("x", 1.0f, "y", 1.0f, "time", 0.4f));

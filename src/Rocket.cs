@@ -57,7 +57,7 @@ public class Rocket : MonoBehaviour {
 		GameObject Nrt;
 
 		// The new pickup appears 4 units above this rocket within x -2.1 to 2.1.
-		Nrt = (GameObject)Instantiate (RocketItem, new Vector3(Random.Range (-2.1f,2.1f),
+		Nrt = Instantiate (RocketItem, new Vector3(Random.Range (-2.1f,2.1f),
 			transform.position.y + 4.0f, transform.position.z), Quaternion.identity);
 		Nrt.name = RocketItem.name;
 	}

@@ -39,7 +39,7 @@ public class RocketNew : MonoBehaviour {
 		if (col.gameObject.tag == "Player") {	// 当たった判定用タグ
 			GameObject Nrt;
 
-			Nrt = (GameObject)Instantiate (NewRocket, new Vector3(Kotaro.transform.position.x, Kotaro.transform.position.y,
+			Nrt = Instantiate (NewRocket, new Vector3(Kotaro.transform.position.x, Kotaro.transform.position.y,
 				transform.position.z), Quaternion.identity);
 			Nrt.name = NewRocket.name;
 
