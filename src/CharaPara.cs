@@ -131,15 +131,14 @@ public class CharaPara : MonoBehaviour
             YesText.text = "YES";
             NoText.text = "NO";
 
-            CharaSelect camera = Maincamera.GetComponent<CharaSelect>();
+            CharaSelect charaSelect = Maincamera.GetComponent<CharaSelect>();
 
-            camera.BtnReturn();
+            charaSelect.BtnReturn();
 
 
-            CharaSelect camera2 = Maincamera.GetComponent<CharaSelect>();
             // CharaSelect keeps this id so that YES can find this slot by object name and call
             // CharaGet.
-            camera2.CharaFlag(charaid);
+            charaSelect.CharaFlag(charaid);
         }
         else
         {
@@ -175,8 +174,8 @@ public class CharaPara : MonoBehaviour
             // total.
             int plusCoin = -charapoint;
 
-            CoinManage camera = Maincamera.GetComponent<CoinManage>();
-            camera.CoinPlus(plusCoin);
+            CoinManage coinManage = Maincamera.GetComponent<CoinManage>();
+            coinManage.CoinPlus(plusCoin);
 
             GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 

@@ -15,7 +15,7 @@ public class CharaSelect : MonoBehaviour
     string charaName;
     string charaSort;
     int charaPoint;
-    int a;
+    int page;
 
     public static bool isOK;
     string charaFlag;
@@ -35,7 +35,7 @@ public class CharaSelect : MonoBehaviour
         // but still advance i (and the page after a sixth row), which shifts slot positions.
         for (int i = 1; i < readData.Length; i++)
         {
-            if (readData[i].StartsWith("#") || readData[i].StartsWith("\t") || readData[i] == string.Empty) { if (i % 6 == 0) a += 1; continue; }
+            if (readData[i].StartsWith("#") || readData[i].StartsWith("\t") || readData[i] == string.Empty) { if (i % 6 == 0) page += 1; continue; }
 
             // Expects at least four tab-separated columns: id, name, sort, price; the price must
             // parse as an integer or Start throws.
@@ -70,41 +70,41 @@ public class CharaSelect : MonoBehaviour
                 chara.GetComponent<BoxCollider2D>().enabled = false;
             }
 
-            // a counts full pages; j is the 1 to 6 position on the current page, in two rows of
-            // three. For example, i = 8 gives a = 1, j = 2, so x = 6, y = 1.4.
-            int j = i - (6 * a);
-            float t = 6 * a;
+            // page counts full pages; j is the 1 to 6 position on the current page, in two rows of
+            // three. For example, i = 8 gives page = 1, j = 2, so x = 6, y = 1.4.
+            int j = i - (6 * page);
+            float pageX = 6 * page;
 
             if (j == 1)
             {
 
-                chara.transform.position = new Vector3(t - 1.5f, 1.4f, 0);
+                chara.transform.position = new Vector3(pageX - 1.5f, 1.4f, 0);
             }
             else if (j == 2)
             {
-                chara.transform.position = new Vector3(t, 1.4f, 0);
+                chara.transform.position = new Vector3(pageX, 1.4f, 0);
             }
             else if (j == 3)
             {
-                chara.transform.position = new Vector3(t + 1.5f, 1.4f, 0);
+                chara.transform.position = new Vector3(pageX + 1.5f, 1.4f, 0);
             }
             else if (j == 4)
             {
-                chara.transform.position = new Vector3(t - 1.5f, -0.4f, 0);
+                chara.transform.position = new Vector3(pageX - 1.5f, -0.4f, 0);
             }
             else if (j == 5)
             {
-                chara.transform.position = new Vector3(t, -0.4f, 0);
+                chara.transform.position = new Vector3(pageX, -0.4f, 0);
             }
             else if (j == 6)
             {
-                chara.transform.position = new Vector3(t + 1.5f, -0.4f, 0);
+                chara.transform.position = new Vector3(pageX + 1.5f, -0.4f, 0);
             }
 
             // The page advances after every sixth row index, so pages are 6 units apart, matching
             // the 6-unit scroll of the arrow buttons.
             if(i%6 == 0){
-                a += 1;
+                page += 1;
             }
         }
 

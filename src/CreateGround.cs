@@ -86,8 +86,8 @@ public class CreateGround : MonoBehaviour
             if (rand2 < 5)
             {
                 // Integer range -2 to 1, so the UFO x is one of four whole values.
-                int RandName = Random.Range(-2, 2);
-                GameObject U = Instantiate(Ufo, new Vector3(RandName, transform.position.y , transform.position.z), Quaternion.identity);
+                int randX = Random.Range(-2, 2);
+                GameObject U = Instantiate(Ufo, new Vector3(randX, transform.position.y , transform.position.z), Quaternion.identity);
                 U.name = Ufo.name;
             }
         }

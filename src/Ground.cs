@@ -37,9 +37,9 @@ public class Ground : MonoBehaviour
 
         if (r1 <= 15)
         {
-            GameObject origin = Instantiate(Spring, new Vector3(transform.position.x + 0.255f, transform.position.y + 0.13f, transform.position.z), Quaternion.identity);
+            GameObject spring = Instantiate(Spring, new Vector3(transform.position.x + 0.255f, transform.position.y + 0.13f, transform.position.z), Quaternion.identity);
             // Parented so the spring moves and is destroyed with its platform.
-            origin.transform.parent = this.transform;
+            spring.transform.parent = this.transform;
         }
 
 
@@ -54,10 +54,10 @@ public class Ground : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 textPos = transform.position;
+        Vector3 pos = transform.position;
 
         // Platforms more than 5.5 units below Follow are removed.
-        if (textPos.y < Follow.transform.position.y - 5.5f)
+        if (pos.y < Follow.transform.position.y - 5.5f)
         {
             Destroy(this.gameObject);
         }

@@ -72,10 +72,10 @@ public class GroundMove : MonoBehaviour
         GetComponent<Rigidbody2D>().velocity = v * speed;
 
 
-        Vector3 textPos = transform.position;
+        Vector3 pos = transform.position;
 
         // Removed once more than 5.5 units below Follow, as with the other platforms.
-        if (textPos.y < Follow.transform.position.y - 5.5f)
+        if (pos.y < Follow.transform.position.y - 5.5f)
         {
             Destroy(this.gameObject);
         }

@@ -45,9 +45,9 @@ public class GroundOnce : MonoBehaviour
 
         }
 
-        Vector3 textPos = transform.position;
+        Vector3 pos = transform.position;
 
-        if (textPos.y < Follow.transform.position.y - 5.5f)
+        if (pos.y < Follow.transform.position.y - 5.5f)
         {
             Destroy(this.gameObject);
         }

@@ -33,8 +33,8 @@ public class GroundTeleport : MonoBehaviour
 
         if (r1 <= 15)
         {
-            GameObject origin = Instantiate(Spring, new Vector3(transform.position.x + 0.255f, transform.position.y + 0.13f, transform.position.z), Quaternion.identity);
-            origin.transform.parent = this.transform;
+            GameObject spring = Instantiate(Spring, new Vector3(transform.position.x + 0.255f, transform.position.y + 0.13f, transform.position.z), Quaternion.identity);
+            spring.transform.parent = this.transform;
         }
 
         Kotaro = GameObject.FindGameObjectWithTag("Player");
@@ -45,10 +45,10 @@ public class GroundTeleport : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 textPos = transform.position;
+        Vector3 pos = transform.position;
 
         // Removed once more than 5.5 units below Follow.
-        if (textPos.y < Follow.transform.position.y - 5.5f)
+        if (pos.y < Follow.transform.position.y - 5.5f)
         {
             Destroy(this.gameObject);
         }

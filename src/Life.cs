@@ -37,10 +37,10 @@ public class Life : MonoBehaviour
             }
         }
 
-        Vector3 textPos = transform.position;
+        Vector3 pos = transform.position;
 
         // Removed once more than 5.5 units below Follow.
-        if (textPos.y < Follow.transform.position.y - 5.5f)
+        if (pos.y < Follow.transform.position.y - 5.5f)
         {
             Destroy(this.gameObject);
         }

@@ -215,8 +215,8 @@ public class MainCamera : MonoBehaviour
 
         foreach (GameObject box in Createbox)
         {
-            CreateGround CreateGround = box.GetComponent<CreateGround>();
-            CreateGround.Create();
+            CreateGround createGround = box.GetComponent<CreateGround>();
+            createGround.Create();
         }
 
 
@@ -251,8 +251,8 @@ public class MainCamera : MonoBehaviour
                 if (GameObject.Find(SelectObj.name) == null)
                 {
                     // Items appear 9.5 units above the camera, off screen, at a random x.
-                    GameObject snowball = Instantiate(SelectObj, new Vector3(UnityEngine.Random.Range(-2.1f, 2.1f), transform.position.y + 9.5f, 0), Quaternion.identity);
-                    snowball.name = SelectObj.name;
+                    GameObject item = Instantiate(SelectObj, new Vector3(UnityEngine.Random.Range(-2.1f, 2.1f), transform.position.y + 9.5f, 0), Quaternion.identity);
+                    item.name = SelectObj.name;
                 }
             }
         }

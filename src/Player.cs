@@ -178,8 +178,8 @@ public class Player : MonoBehaviour {
 			// climb.
 			Scorebar.transform.position = new Vector3(0, Scorebar.transform.localPosition.y + 1, 0);
 
-			GameMain Gs = Maincamera.GetComponent<GameMain> ();
-			Gs.ScorePlus ();
+			GameMain gameMain = Maincamera.GetComponent<GameMain> ();
+			gameMain.ScorePlus ();
 		}
 
 		if (col.gameObject.name == "Life") {
