@@ -151,10 +151,7 @@ public class CharaPara : MonoBehaviour
 
     public void CharaGet()
     {
-        int havecoin;
-        havecoin = CoinManage.coin;
-
-        if (havecoin >= charapoint)
+        if (CoinManage.coin >= charapoint)
         {
             GetComponent<AudioSource>().PlayOneShot(audioCoin);
 
@@ -172,10 +169,8 @@ public class CharaPara : MonoBehaviour
 
             // The price is passed as a negative amount, so CoinPlus deducts it and saves the new
             // total.
-            int plusCoin = -charapoint;
-
             CoinManage coinManage = Maincamera.GetComponent<CoinManage>();
-            coinManage.CoinPlus(plusCoin);
+            coinManage.CoinPlus(-charapoint);
 
             GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 

@@ -68,8 +68,7 @@ public class GroundMove : MonoBehaviour
 
 
         // Normalised to a unit vector so speed alone sets the velocity.
-        Vector2 v = new Vector2(i, 0).normalized;
-        GetComponent<Rigidbody2D>().velocity = v * speed;
+        GetComponent<Rigidbody2D>().velocity = new Vector2(i, 0).normalized * speed;
 
 
         Vector3 pos = transform.position;

@@ -40,8 +40,7 @@ public class GroundOnce : MonoBehaviour
         // stays in place.
         if (isrigid == true)
         {
-            Vector2 v = new Vector2(0, 0).normalized;
-            GetComponent<Rigidbody2D>().velocity = v * 0;
+            GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 
         }
 

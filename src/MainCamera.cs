@@ -117,8 +117,7 @@ public class MainCamera : MonoBehaviour
             {
                 Kotaro.GetComponent<Collider2D>().enabled = true;
 
-                Vector2 v = new Vector2(0, 1.0f).normalized;
-                Kotaro.GetComponent<Rigidbody2D>().velocity = v * 12.0f;
+                Kotaro.GetComponent<Rigidbody2D>().velocity = Vector2.up * 12.0f;
 
 
                 Player.isRocketGrd = false;
@@ -164,8 +163,7 @@ public class MainCamera : MonoBehaviour
 
                 GetComponent<AudioSource>().PlayOneShot(audioRtn);
 
-                Vector2 v = new Vector2(0, 1.0f).normalized;
-                Kotaro.GetComponent<Rigidbody2D>().velocity = v * 12.0f;
+                Kotaro.GetComponent<Rigidbody2D>().velocity = Vector2.up * 12.0f;
 
                 GameObject RestartParticle = Instantiate(Particle, new Vector3(Kotaro.transform.position.x, Kotaro.transform.position.y + 2.0f, 0), Quaternion.identity);
                 Destroy(RestartParticle, 5.0f);
@@ -195,10 +193,7 @@ public class MainCamera : MonoBehaviour
                     // Detached so the pause button and score stay in place while the camera drops.
                     Pause.transform.parent = null;
                     TextScore.transform.parent = null;
-                    {
-                        GameMain adGameMain = GetComponent<GameMain>();
-                        adGameMain.KoukokuAction();
-                    }
+                    gamemain.KoukokuAction();
                 }
             }
         }

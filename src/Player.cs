@@ -134,24 +134,18 @@ public class Player : MonoBehaviour {
 		if (col.gameObject.tag == "Ground") {
 			GetComponent<AudioSource> ().PlayOneShot (audioJp);
 
-			Vector2 direction;
-			Vector2 fvec = new Vector2(0, 1); 
-			direction= fvec.normalized; 
 			// Velocity is replaced, not added, so every ground bounce gives exactly 7 up and drops
 			// sideways speed.
-			GetComponent<Rigidbody2D> ().velocity = direction * 7.0f;
+			GetComponent<Rigidbody2D> ().velocity = Vector2.up * 7.0f;
 		}
 
 		// スプリングに当たった時（ジャンプ）
 		if (col.gameObject.tag == "Spring") {
 			GetComponent<AudioSource> ().PlayOneShot (audioJp2);
 
-			Vector2 direction;
-			Vector2 fvec = new Vector2(0, 1); 
-			direction= fvec.normalized; 
 			// Springs give 12 up; Spring only enables its collider while the player falls, so this
 			// fires on the way down.
-			GetComponent<Rigidbody2D> ().velocity = direction * 12.0f;
+			GetComponent<Rigidbody2D> ().velocity = Vector2.up * 12.0f;
 		}
 
 		if (col.gameObject.name == "Crow") {
@@ -197,10 +191,7 @@ public class Player : MonoBehaviour {
 
 				iTween.ScaleTo (gameObject, iTween.Hash ("x", 0.5f, "y", 0.5f, "time", 0.4f));
 
-				Vector2 direction;
-				Vector2 fvec = new Vector2(0, 1); 
-				direction= fvec.normalized; 
-				GetComponent<Rigidbody2D> ().velocity = direction * 11.0f;
+				GetComponent<Rigidbody2D> ().velocity = Vector2.up * 11.0f;
 
 				GameObject effect = Instantiate (Particle, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity);
 				Destroy (effect, 5.0f);
@@ -227,10 +218,7 @@ public class Player : MonoBehaviour {
 
 			GetComponent<AudioSource> ().PlayOneShot (audioRocket);
 
-			Vector2 direction;
-			Vector2 fvec = new Vector2(0, 1); 
-			direction= fvec.normalized; 
-			GetComponent<Rigidbody2D> ().velocity = direction * 25.0f;
+			GetComponent<Rigidbody2D> ().velocity = Vector2.up * 25.0f;
 
 			// The rocket just touched, not an earlier spent one that is still falling.
 			GameObject rct = col.gameObject;
@@ -275,10 +263,7 @@ public class Player : MonoBehaviour {
 
 				iTween.ScaleTo (gameObject, iTween.Hash ("x", 0.5f, "y", 0.5f, "time", 0.4f));
 
-				Vector2 direction;
-				Vector2 fvec = new Vector2(0, 1); 
-				direction= fvec.normalized; 
-				GetComponent<Rigidbody2D> ().velocity = direction * 11.0f;
+				GetComponent<Rigidbody2D> ().velocity = Vector2.up * 11.0f;
 
 				GameObject effect = Instantiate (Particle, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity);
 				Destroy (effect, 5.0f);

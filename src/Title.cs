@@ -110,11 +110,8 @@ public class Title : MonoBehaviour {
 		// 地面に当たった時（ジャンプ）
 		if (col.gameObject.tag == "Ground") {
 
-			Vector2 direction;
-			Vector2 fvec = new Vector2(0, 1); 
-			direction= fvec.normalized; 
 			// The title dog bounces at the same 7 as in play, but without sound.
-			Kotaro.GetComponent<Rigidbody2D> ().velocity = direction * 7.0f;
+			Kotaro.GetComponent<Rigidbody2D> ().velocity = Vector2.up * 7.0f;
 		}
 	}
 }
