@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spins every frame and removes itself once the rocket is grounded or it falls more than 5.5 units
+/// Spins every frame and removes itself once a rocket ride is on or it falls more than 5.5 units
 /// below the Follow object.
 /// </summary>
 public class Bhole : MonoBehaviour

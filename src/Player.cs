@@ -27,8 +27,8 @@ public class Player : MonoBehaviour {
 	public static bool isRocket, isRocketGrd, isLife, isCrow;
 	private bool isBhl;
 	/// <summary>
-	/// Counts rockets ridden; it is never reset here, so the countdown text only fires for the
-	/// second through fifth rocket of the process.
+	/// Counts the rockets of one ride; MainCamera resets it when the ride ends, and the countdown
+	/// text fires for the second through fifth rocket.
 	/// </summary>
 	public static int RocketPoint;
 
